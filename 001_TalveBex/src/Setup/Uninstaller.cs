@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using System.Collections;
+using System.Configuration;
+using System.Configuration.Install;
+using System.ComponentModel;
+using Microsoft.Win32;
+
+namespace TalveBex.Setup
+{
+    //INSTALLING/UNINSTALLING
+
+    [RunInstaller(true)]
+    public class Uninstaller : System.Configuration.Install.Installer
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        public Uninstaller()
+        {
+            InitializeComponent();
+        }
+
+        public override void Uninstall(System.Collections.IDictionary savedState)
+        {
+            // The base uninstall runs before savedState is read.
+            base.Uninstall(savedState);
+
+            // Relies on a "TargetDir" entry. If it is absent the indexer yields null, ToString
+            // throws, and the uninstall fails.
+            string TargetDir = savedState["TargetDir"].ToString();
+          
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Component Designer generated code
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+        }
+        #endregion
+    }
+}

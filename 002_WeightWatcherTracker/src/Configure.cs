@@ -1,0 +1,100 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Drawing;
+using System.Windows.Forms;
+using WeightWatcherTracker.Diary;
+
+using TalveBex;
+
+
+namespace WeightWatcherTracker
+{
+    public partial class Configure : Form
+    {
+        public Configure()
+        {
+            InitializeComponent();
+        }
+
+
+        /// <summary>
+        /// Load shows the saved colours: the background goes to both the form and colorDialog1, so
+        /// the dialog opens on the current choice, and the text colour goes to both labels.
+        /// </summary>
+        private void Configure_Load(object sender, EventArgs e)
+        {
+            colorDialog1.Color = Color.FromArgb(Properties.Settings.Default.BackColourR,
+                                                Properties.Settings.Default.BackColourG,
+                                                Properties.Settings.Default.BackColourB);
+
+            this.BackColor = Color.FromArgb(Properties.Settings.Default.BackColourR,
+                                            Properties.Settings.Default.BackColourG,
+                                            Properties.Settings.Default.BackColourB);
+
+            labelBackColour.ForeColor = Color.FromArgb(Properties.Settings.Default.ForeColourR,
+                                                       Properties.Settings.Default.ForeColourG,
+                                                       Properties.Settings.Default.ForeColourB);
+            labelForeColour.ForeColor = Color.FromArgb(Properties.Settings.Default.ForeColourR,
+                                                       Properties.Settings.Default.ForeColourG,
+                                                       Properties.Settings.Default.ForeColourB);
+        }
+
+
+        private void buttonBackColour_Click(object sender, EventArgs e)
+        {
+            DialogResult result = colorDialog1.ShowDialog();
+            if (result == DialogResult.OK)
+            {
+                // The colour is rebuilt from R, G and B only, so it is always fully opaque, which
+                // matches the three bytes that Save stores.
+                this.BackColor = Color.FromArgb(colorDialog1.Color.R,
+                                                colorDialog1.Color.G,
+                                                colorDialog1.Color.B);
+            }
+        }
+
+
+        private void buttonSave_Click(object sender, EventArgs e)
+        {
+            // Save reads the form's own BackColor, so whatever the preview shows is what gets
+            // stored.
+            Properties.Settings.Default.BackColourR = BackColor.R;
+            Properties.Settings.Default.BackColourG = BackColor.G;
+            Properties.Settings.Default.BackColourB = BackColor.B;
+
+            // The two labels always hold the same text colour, so reading labelForeColour is
+            // enough.
+            Properties.Settings.Default.ForeColourR = labelForeColour.ForeColor.R;
+            Properties.Settings.Default.ForeColourG = labelForeColour.ForeColor.G;
+            Properties.Settings.Default.ForeColourB = labelForeColour.ForeColor.B;
+
+            // Without Save the new values last only for this run. Cancel skips this, so picks made
+            // here are dropped.
+            Properties.Settings.Default.Save();
+            Close();
+        }
+
+
+        private void buttonCancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+
+        private void buttonTextColour_Click(object sender, EventArgs e)
+        {
+            DialogResult result = colorDialog2.ShowDialog();
+            if (result == DialogResult.OK)
+            {
+                // Both labels get the new colour so the preview shows the text colour on the
+                // chosen background.
+                labelForeColour.ForeColor = Color.FromArgb(colorDialog2.Color.R,
+                                                           colorDialog2.Color.G,
+                                                           colorDialog2.Color.B);
+                labelBackColour.ForeColor = Color.FromArgb(colorDialog2.Color.R,
+                                                           colorDialog2.Color.G,
+                                                           colorDialog2.Color.B);
+            }
+        }
+    }
+}
