@@ -27,12 +27,12 @@ namespace TalveBex
                 string[] pathArray = System.IO.Directory.GetFiles(SourcePath, "*.*", inclSubDirectories == true ? System.IO.SearchOption.AllDirectories : System.IO.SearchOption.TopDirectoryOnly);
                 foreach (string p in pathArray)
                 {
-                    // The result keeps its leading backslash. Source "C:\Data\Reports" with
+                    // The result keeps its leading separator. Source "C:\Data\Reports" with
                     // destination "D:\Backup" copies into "D:\Backup\Reports\...". A source with
-                    // no backslash makes Substring throw, giving -1.
-                    string lastFolderName = SourcePath.Substring(SourcePath.LastIndexOf('\\'));
+                    // no separator makes Substring throw, giving -1.
+                    string lastFolderName = SourcePath.Substring(SourcePath.LastIndexOf(Path.DirectorySeparatorChar));
                     string fileNewPath = p.Replace(SourcePath, DestinationPath + lastFolderName);
-                    string fileDirPath = fileNewPath.Substring(0, fileNewPath.LastIndexOf('\\'));
+                    string fileDirPath = fileNewPath.Substring(0, fileNewPath.LastIndexOf(Path.DirectorySeparatorChar));
                     if (!System.IO.Directory.Exists(fileDirPath))
                         System.IO.Directory.CreateDirectory(fileDirPath);
                     // Files already at the destination are overwritten.

@@ -19,13 +19,21 @@ namespace TalveBex.Setup
             InitializeComponent();
         }
 
+        public override void Install(System.Collections.IDictionary stateSaver)
+        {
+            base.Install(stateSaver);
+
+            // Uninstall reads the install folder back from the saved state.
+            stateSaver["TargetDir"] = Context.Parameters["TargetDir"];
+        }
+
         public override void Uninstall(System.Collections.IDictionary savedState)
         {
             // The base uninstall runs before savedState is read.
             base.Uninstall(savedState);
 
-            // Relies on a "TargetDir" entry. If it is absent the indexer yields null, ToString
-            // throws, and the uninstall fails.
+            // Install stored the "TargetDir" entry. If the install ran without /TargetDir the
+            // entry is null, ToString throws, and the uninstall fails.
             string TargetDir = savedState["TargetDir"].ToString();
           
         }
