@@ -86,7 +86,7 @@ namespace TalveBex.Logging
             {
                 // The shell opens the file with the default program for .txt. Exceptions here are
                 // not caught.
-                System.Diagnostics.Process.Start(pathString);
+                OpenOnDesktop(pathString);
                 return 1;
             }
             else
@@ -114,11 +114,23 @@ namespace TalveBex.Logging
             if (Directory.Exists(appDataFolder))
             {
                 // The shell opens the folder. Exceptions here are not caught.
-                System.Diagnostics.Process.Start(appDataFolder);
+                OpenOnDesktop(appDataFolder);
                 return 1;
             }
             else
                 return -1;
+        }
+
+        /// <summary>
+        /// Hands a file or folder to the desktop. Mono on Linux hands a document to the desktop
+        /// only through xdg-open, so there the path goes to it, with '/' for each backslash.
+        /// </summary>
+        private static void OpenOnDesktop(string path)
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                System.Diagnostics.Process.Start("xdg-open", "\"" + path.Replace('\\', '/') + "\"");
+            else
+                System.Diagnostics.Process.Start(path);
         }
 
         #endregion Methods

@@ -23,8 +23,10 @@ namespace TalveBex.Setup
         {
             base.Install(stateSaver);
 
-            // Uninstall reads the install folder back from the saved state.
-            stateSaver["TargetDir"] = Context.Parameters["TargetDir"];
+            // The install tool hands /TargetDir in through Context (Mono's tool sets none);
+            // Uninstall reads it back from the saved state.
+            if (Context != null)
+                stateSaver["TargetDir"] = Context.Parameters["TargetDir"];
         }
 
         public override void Uninstall(System.Collections.IDictionary savedState)
