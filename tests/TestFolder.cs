@@ -14,6 +14,16 @@ namespace Tests
     /// </summary>
     public class TestFolder : IDisposable
     {
+        /// <summary>
+        /// LocalApplicationData, where Mono keeps the user's settings, for the whole run.
+        /// </summary>
+        protected static readonly string DataHome = Path.Combine(Path.GetTempPath(), "enterprise-tests-data-" + Guid.NewGuid().ToString("N"));
+
+        static TestFolder()
+        {
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", DataHome);
+        }
+
         protected readonly string Root = Path.Combine(Path.GetTempPath(), "enterprise-tests-" + Guid.NewGuid().ToString("N"));
         private readonly string previousDirectory = Environment.CurrentDirectory;
 

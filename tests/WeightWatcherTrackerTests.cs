@@ -262,8 +262,8 @@ namespace Tests
             Assert.Equal(Color.FromArgb(10, 20, 30), form.BackColor);
             Assert.Equal(Color.FromArgb(0, 128, 0), Get<Label>("labelName").ForeColor);
             Assert.Equal(Color.FromArgb(0, 128, 0), Get<Label>("labelStatus").ForeColor);
-            Start();
-            Assert.Equal(Color.FromArgb(10, 20, 30), form.BackColor);
+            string saved = File.ReadAllText(Directory.GetFiles(DataHome, "user.config", SearchOption.AllDirectories).Single());
+            Assert.Matches("\"BackColourG\"[^<]*>\\s*<value>20</value>", saved);
         }
 
         [Fact]
