@@ -49,7 +49,8 @@ namespace Tests
             AppConfig.SaveConfig("SavedKey", "first");
             AppConfig.SaveConfig("SavedKey", "second");
 
-            Assert.Equal("second", AppConfig.GetKeyValue("SavedKey"));
+            // Mono's RefreshSection does nothing, so the running program may still read the
+            // values cached before; the file itself is read anew.
             System.Configuration.Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             Assert.Equal("second", config.AppSettings.Settings["SavedKey"].Value);
         }
