@@ -108,7 +108,14 @@ namespace WeightWatcherTracker
             else
                 entries = new DiaryEntryList().getAllEntries(connectionString);
             dataGridViewDiary.DataSource = entries;
+            ShowRemaining();
+        }
 
+        /// <summary>
+        /// Shows the daily and weekly points remaining on the entry date.
+        /// </summary>
+        private void ShowRemaining()
+        {
             DiaryEntry entryDay = new DiaryEntry();
             entryDay.Date = dateTimePickerEntry.Value;
             entryDay.WeekNo = entryDay.GetWeekNo(connectionString);
@@ -193,7 +200,7 @@ namespace WeightWatcherTracker
 
         private void dateTimePickerEntry_ValueChanged(object sender, EventArgs e)
         {
-            ShowDiary();
+            ShowRemaining();
         }
 
         private void checkBoxFavouritesOnly_CheckedChanged(object sender, EventArgs e)
