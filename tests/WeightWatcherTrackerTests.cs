@@ -184,8 +184,8 @@ namespace Tests
             Assert.Equal(new[] { "Soup" }, Grid().Select(e => e.FoodName));
 
             Get<RadioButton>("radioButtonRange").Checked = true;
-            Get<DateTimePicker>("dateTimePickerFrom").Value = first.Date;
-            Get<DateTimePicker>("dateTimePickerTo").Value = first.Date.AddDays(2);
+            Get<DateTimePicker>("dateTimePickerFrom").Value = first.Date.AddHours(12);
+            Get<DateTimePicker>("dateTimePickerTo").Value = first.Date.AddDays(1).AddHours(8);
             Click("buttonView");
             Assert.Equal(new[] { "Porridge", "Apple" }, Grid().Select(e => e.FoodName));
             Person person = new Person().getPersonEntryByID(connection, 1);

@@ -91,7 +91,7 @@ namespace WeightWatcherTracker
         }
 
         /// <summary>
-        /// Fills the grid with all entries, the week of the From date or the From to To range, and
+        /// Fills the grid with all entries, the week of the From date or the days from From to To, and
         /// shows the points remaining on the entry date.
         /// </summary>
         private void ShowDiary()
@@ -104,7 +104,8 @@ namespace WeightWatcherTracker
                 entries = new DiaryEntryList().getEntriesForWeek(connectionString, day.GetWeekNo(connectionString));
             }
             else if (radioButtonRange.Checked)
-                entries = new DiaryEntryList().getEntriesDateRange(connectionString, dateTimePickerFrom.Value, dateTimePickerTo.Value);
+                entries = new DiaryEntryList().getEntriesDateRange(connectionString, dateTimePickerFrom.Value.Date,
+                                                                   dateTimePickerTo.Value.Date.Add(new TimeSpan(23, 59, 59)));
             else
                 entries = new DiaryEntryList().getAllEntries(connectionString);
             dataGridViewDiary.DataSource = entries;
