@@ -251,7 +251,13 @@ namespace Tests
             installer.Uninstall(state);
 
             Assert.Equal(Root, state["TargetDir"]);
-            Assert.Throws<NullReferenceException>(() => installer.Uninstall(new Hashtable()));
+
+            // An install run without /TargetDir saves none, and its uninstall still goes through.
+            Hashtable bare = new Hashtable();
+            installer.Context = new InstallContext(null, new string[0]);
+            installer.Install(bare);
+            installer.Uninstall(bare);
+            Assert.Null(bare["TargetDir"]);
         }
 
         /// <summary>

@@ -47,10 +47,10 @@ namespace TalveBex.Logging
 
                 String pathString = appDataFolder + logFormatName;
 
-                // Opens in append mode and creates the file if it is absent.
-                TextWriter tw = new StreamWriter(pathString, true);
-                tw.WriteLine(logText);
-                tw.Close();
+                // Opens in append mode and creates the file if it is absent; closed even when the
+                // write fails.
+                using (TextWriter tw = new StreamWriter(pathString, true))
+                    tw.WriteLine(logText);
 
                 return 1;
             }

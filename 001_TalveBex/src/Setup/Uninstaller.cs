@@ -35,8 +35,8 @@ namespace TalveBex.Setup
             base.Uninstall(savedState);
 
             // Install stored the "TargetDir" entry. If the install ran without /TargetDir the
-            // entry is null, ToString throws, and the uninstall fails.
-            string TargetDir = savedState["TargetDir"].ToString();
+            // entry is null and TargetDir is empty.
+            string TargetDir = System.Convert.ToString(savedState["TargetDir"]);
           
         }
 
