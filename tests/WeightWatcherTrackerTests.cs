@@ -117,6 +117,28 @@ namespace Tests
         }
 
         [Fact]
+        public void Start_WhenTheFileCannotBeMadeReadsGiveTheirFailureValues()
+        {
+            // A folder where the database file belongs: the file can be neither made nor opened.
+            string file = AppConfig.ToInsecureString(connection).Split('=', ';')[1].Replace('\\', '/');
+            Directory.CreateDirectory(file);
+
+            new Database().CreateTables();
+            Assert.False(File.Exists(file));
+
+            DiaryEntry entry = new DiaryEntry();
+            entry.Date = DateTime.Now;
+            Assert.Null(new DiaryEntryList().getAllEntries(connection));
+            Assert.Null(new DiaryEntryList().getEntriesForWeek(connection, 1));
+            Assert.Null(new DiaryEntryList().getEntriesDateRange(connection, DateTime.MinValue, DateTime.MaxValue));
+            Assert.Equal(1, entry.GetWeekNo(connection));
+            Assert.Null(entry.getDiaryEntryByID(connection, 1));
+            Assert.Equal(-1, entry.getDiaryEntryLastID(connection));
+            Assert.Equal(-1000, entry.GetRemainingDailyPoints(connection));
+            Assert.Equal(-1000, entry.GetRemainingWeeklyPoints(connection));
+        }
+
+        [Fact]
         public void Profile_IsCreatedChangedLoadedAndDeleted()
         {
             Start();
@@ -289,16 +311,14 @@ namespace Tests
         }
 
         [Fact]
-        public void Report_WritesSampleXmlOrShowsWhyNot()
+        public void Report_WritesSampleXmlToTheDesktopsTestFolder()
         {
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", Path.Combine(Root, "desktop"));
             Start();
             Click("buttonReport");
-            Assert.Contains("Could not find", Get<Label>("labelStatus").Text);
 
-            Directory.CreateDirectory("C:/Users/SampleUser/Desktop/Test");
-            Click("buttonReport");
             Assert.Equal("Report written.", Get<Label>("labelStatus").Text);
-            Assert.Contains("<FoodName>Shreddies</FoodName>", File.ReadAllText("C:/Users/SampleUser/Desktop/Test/XMLBase.xml"));
+            Assert.Contains("<FoodName>Shreddies</FoodName>", File.ReadAllText(Path.Combine(Root, "desktop", "Test", "XMLBase.xml")));
         }
 
         #endregion

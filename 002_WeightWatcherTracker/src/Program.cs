@@ -32,6 +32,7 @@ namespace WeightWatcherTracker
             Stream helpFile = assembly.GetManifestResourceStream("WeightWatcherTracker.Help.wwtif.xml");
             StreamReader sr = new StreamReader(helpFile);
             string helpXmlString = sr.ReadToEnd();
+            sr.Close();
 
             //Create the database if it doesnt already exist
             Diary.Database db = new Diary.Database();

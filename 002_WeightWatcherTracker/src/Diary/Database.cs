@@ -311,10 +311,11 @@ namespace WeightWatcherTracker.Diary
             }
             else
             {
-                // CreateDB makes the file and its tables. The following call then finds every
-                // table already present, and its CREATEs fail quietly.
+                // CreateDB makes the file and its tables. The following call, made only when the
+                // file now exists, finds every table already present, and its CREATEs fail quietly.
                 CreateDB();
-                CreateTables();
+                if (File.Exists(file))
+                    CreateTables();
             }
         }
 

@@ -608,13 +608,13 @@ namespace WeightWatcherTracker.Diary
                     // Date must already be set on this entry. ts.Days counts whole elapsed 24-hour
                     // spans and drops the rest.
                     TimeSpan ts = Date - firstDate;
-                    //Divide by 6.99 ot account for time differences and to keep saturday in one group
-                    int weekNumber = Convert.ToInt32(Math.Ceiling(ts.Days / 6.99));
-                    // Weeks are 7-day blocks counted from the first entry: 0 to 6 days give week 1
-                    // (0 through this check), 7 to 13 give week 2, and 14 gives week 3. Dividing
-                    // by 7 would leave day 7 in week 1. A first entry on Monday at 20:00 and a
-                    // Date of the next Monday at 08:00 is 6 days, so week 1. A Date 1 to 6 days
-                    // before the first entry also gives 1, but 7 to 13 days before gives -1.
+                    //Whole 7-day blocks from the first date, counted from week 1
+                    int weekNumber = ts.Days < 0 ? ts.Days / 7 : ts.Days / 7 + 1;
+                    // Weeks are 7-day blocks counted from the first entry: 0 to 6 days give week 1,
+                    // 7 to 13 give week 2, and 14 gives week 3. A first entry on Monday at 20:00
+                    // and a Date of the next Monday at 08:00 is 6 days, so week 1. A Date 1 to 6
+                    // days before the first entry gives 0 and so 1 through this check, but 7 to
+                    // 13 days before gives -1.
                     if (weekNumber == 0)
                         weekNumber = 1;
                     return weekNumber;
@@ -629,7 +629,8 @@ namespace WeightWatcherTracker.Diary
             finally
             {
                 //Close the reader and the connection no matter what happens so that it can be re-used
-                rdr.Close();
+                if (rdr != null)
+                    rdr.Close();
                 conn.Close();
             }
         }
@@ -678,7 +679,8 @@ namespace WeightWatcherTracker.Diary
             finally
             {
                 //Close the reader and the connection no matter what happens so that it can be re-used
-                rdr.Close();
+                if (rdr != null)
+                    rdr.Close();
                 conn.Close();
             }
         }
@@ -730,7 +732,8 @@ namespace WeightWatcherTracker.Diary
             finally
             {
                 //Close the reader and the connection no matter what happens so that it can be re-used
-                rdr.Close();
+                if (rdr != null)
+                    rdr.Close();
                 conn.Close();
             }
         }
@@ -789,7 +792,8 @@ namespace WeightWatcherTracker.Diary
             finally
             {
                 //Close the reader and the connection no matter what happens so that it can be re-used
-                rdr.Close();
+                if (rdr != null)
+                    rdr.Close();
                 conn.Close();
             }
         }
@@ -842,7 +846,8 @@ namespace WeightWatcherTracker.Diary
             finally
             {
                 //Close the reader and the connection no matter what happens so that it can be re-used
-                rdr.Close();
+                if (rdr != null)
+                    rdr.Close();
                 conn.Close();
             }
         }

@@ -59,7 +59,8 @@ namespace WeightWatcherTracker.Diary
             finally
             {
                 //Close the reader and the connection no matter what happens so that it can be re-used
-                rdr.Close();
+                if (rdr != null)
+                    rdr.Close();
                 conn.Close();
             }
             return (entryList); //return the resulting list
@@ -118,7 +119,8 @@ namespace WeightWatcherTracker.Diary
             finally
             {
                 //Close the reader and the connection no matter what happens so that it can be re-used
-                rdr.Close();
+                if (rdr != null)
+                    rdr.Close();
                 conn.Close();
             }
             return (entryList); //return the resulting list
@@ -171,7 +173,8 @@ namespace WeightWatcherTracker.Diary
             finally
             {
                 //Close the reader and the connection no matter what happens so that it can be re-used
-                rdr.Close();
+                if (rdr != null)
+                    rdr.Close();
                 conn.Close();
             }
             return (entryList); //return the resulting list

@@ -101,14 +101,14 @@ namespace WeightWatcherTracker.Diary
                 cmd.Parameters.AddWithValue("@fibre", Fibre);
                 cmd.Parameters.AddWithValue("@points", Points);
                 cmd.Parameters.AddWithValue("@fav", Favourite);
-                // Assigned before Commit, so if Commit throws, the catch rolls back but the method
-                // still returns this count rather than -1.
+                // Assigned before Commit; if Commit throws, the catch rolls back and sets -1 again.
                 returnValue = cmd.ExecuteNonQuery();
                 trans.Commit();
             }
             catch
             {
                 trans.Rollback();
+                returnValue = -1;
             }
             finally
             {

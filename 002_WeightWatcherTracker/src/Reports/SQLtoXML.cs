@@ -136,14 +136,13 @@ namespace WeightWatcherTracker.Reports
 
             dtXMLResult.AcceptChanges();
 
-            // Values are assigned as strings and converted to each column's DataType on
-            // assignment; a string that does not parse as that type throws.
+            // Values other than Date are assigned as strings and converted to each column's
+            // DataType on assignment; a string that does not parse as that type throws.
             System.Data.DataRow drNewRow = dtXMLResult.NewRow();
             drNewRow["DiaryID"] = "1";
             drNewRow["WeekNo"] = "1";
-            // "01/09/2011" is parsed by the current culture when stored in the DateTime column, so
-            // the day and month it means depend on the machine's settings.
-            drNewRow["Date"] = "01/09/2011";
+            // 1 September 2011, a Thursday, whatever the machine's date format.
+            drNewRow["Date"] = new DateTime(2011, 9, 1);
             drNewRow["DayOfTheWeek"] = "Thursday";
             drNewRow["EntryType"] = "Dinner";
             drNewRow["PersonName"] = "Sample User";
@@ -171,9 +170,11 @@ namespace WeightWatcherTracker.Reports
             // either way.
             dtXMLResult.AcceptChanges();
             dsSQLResults.Tables.Add(dtXMLResult);
-            // The directory must already exist; WriteXml creates or overwrites the file but not
-            // missing folders, and throws otherwise.
-            dsSQLResults.WriteXml("C:\\Users\\SampleUser\\Desktop\\Test\\XMLBase.xml");
+            // The file goes to the Test folder on the current user's desktop; WriteXml creates or
+            // overwrites the file but not missing folders, so the folder is made first.
+            string folder = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory) + "\\Test";
+            System.IO.Directory.CreateDirectory(folder);
+            dsSQLResults.WriteXml(folder + "\\XMLBase.xml");
         }
     }
 }
