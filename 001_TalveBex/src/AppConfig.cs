@@ -3,10 +3,7 @@ using System.Configuration;
 using System.Security;
 using System.Security.Cryptography;
 using System.Text;
-using System.Security;
-using System.Configuration;
 using System.Collections.Generic;
-using System.Text;
 
 
 namespace TalveBex

@@ -20,11 +20,11 @@ namespace TalveBex
         public static void ClosingProgram(string productName)
         {
             // Missing keys become empty strings.
-            string successEmailFrom = AppConfig.GetKeyValue("UserEmail") == null ?
-                                              "" : AppConfig.GetKeyValue("UserEmail");//set from.....................
+            string userEmail = AppConfig.GetKeyValue("UserEmail") == null ?
+                                              "" : AppConfig.GetKeyValue("UserEmail");
 
-            string successEmailTo = AppConfig.GetKeyValue("CCEmail") == null ?
-                                           "" : AppConfig.GetKeyValue("CCEmail");//set to......
+            string ccEmail = AppConfig.GetKeyValue("CCEmail") == null ?
+                                           "" : AppConfig.GetKeyValue("CCEmail");
             string bodyMsg = string.Empty;
             string pcName = GetPCName();
             string ipAddress = GetIPAddress();
@@ -38,12 +38,12 @@ namespace TalveBex
 
             // No mail is sent unless UserEmail is set. UserEmail is passed as the To address and
             // CCEmail as the CC address. The sender is always the fixed no-reply address.
-            if (successEmailFrom.Length > 0)
+            if (userEmail.Length > 0)
             {
-                if (successEmailTo.Length > 0)
-                    Email.SendEmail(successEmailFrom, successEmailTo, "donotreply@notify.example", productName + " Admin", productName + " is shutting down at - " + DateTime.Now.ToString(), bodyMsg, productName);
+                if (ccEmail.Length > 0)
+                    Email.SendEmail(userEmail, ccEmail, "donotreply@notify.example", productName + " Admin", productName + " is shutting down at - " + DateTime.Now.ToString(), bodyMsg, productName);
                 else
-                    Email.SendEmail(successEmailFrom, "donotreply@notify.example", productName + " Admin", productName + " is shutting down at - " + DateTime.Now.ToString(), bodyMsg, productName);
+                    Email.SendEmail(userEmail, "donotreply@notify.example", productName + " Admin", productName + " is shutting down at - " + DateTime.Now.ToString(), bodyMsg, productName);
             }
 
         }
@@ -59,7 +59,6 @@ namespace TalveBex
             // Resolution failure throws to the caller.
             IPAddress[] addressList = Dns.GetHostAddresses(Dns.GetHostName()); // gets of IP addresss associated with the specified DN
             // Each IPAddress instance holds the address of the clients.
-            string hostName = GetPCName();
             string myIpAddress = "";
             foreach (IPAddress ip in addressList)
             {

@@ -39,7 +39,7 @@ namespace TalveBex.Logging
                 String logName = DateTime.Now.Month + "-" + DateTime.Now.Year;
                 String logFormatName = String.Format("\\{0}-LogFile.txt", logName);
                 String appDataFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) +
-                    String.Format("{0}{1}\\Logs", companyFolder, productFolder); ;
+                    String.Format("{0}{1}\\Logs", companyFolder, productFolder);
 
                 // check if folder exists in appdata folder
                 if (!Directory.Exists(appDataFolder))
