@@ -25,7 +25,6 @@ namespace WeightWatcherTracker.Diary
         public static string CreateConnectionString()
         {
             string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + "Contoso Apps" + "\\" + "Weight Watcher Tracker" + "\\";
-            string file = folder + "wwTrackerDB.sdf";
             string connectionString = String.Format("Data Source={0}\\wwTrackerDB.sdf; Password=YOUR_DB_PASSWORD; LCID=1033; Case Sensitive = TRUE; Encrypt = TRUE", folder);
             return connectionString;
         }
@@ -89,8 +88,7 @@ namespace WeightWatcherTracker.Diary
                     SqlCeCommand cmd = conn.CreateCommand();
 
                     cmd.CommandText = @"DELETE FROM Diary";
-                    int count = 9;
-                    count = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
 
                     conn.Close();
                 }
@@ -106,8 +104,7 @@ namespace WeightWatcherTracker.Diary
                     // This runs after the table is emptied, so the next inserted row gets DiaryID
                     // 1.
                     cmd.CommandText = @"ALTER TABLE Diary ALTER COLUMN DiaryID IDENTITY(1,1)";
-                    int count = 9;
-                    count = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
 
                     conn.Close();
                 }
@@ -121,8 +118,7 @@ namespace WeightWatcherTracker.Diary
                     SqlCeCommand cmd = conn.CreateCommand();
 
                     cmd.CommandText = @"DELETE FROM Person";
-                    int count = 9;
-                    count = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
 
                     conn.Close();
                 }
@@ -136,8 +132,7 @@ namespace WeightWatcherTracker.Diary
                     SqlCeCommand cmd = conn.CreateCommand();
 
                     cmd.CommandText = @"ALTER TABLE Person ALTER COLUMN PersonID IDENTITY(1,1)";
-                    int count = 9;
-                    count = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
 
                     conn.Close();
                 }
@@ -151,8 +146,7 @@ namespace WeightWatcherTracker.Diary
                     SqlCeCommand cmd = conn.CreateCommand();
 
                     cmd.CommandText = @"DELETE FROM Food";
-                    int count = 9;
-                    count = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
 
                     conn.Close();
                 }
@@ -166,8 +160,7 @@ namespace WeightWatcherTracker.Diary
                     SqlCeCommand cmd = conn.CreateCommand();
 
                     cmd.CommandText = @"ALTER TABLE Food ALTER COLUMN FoodID IDENTITY(1,1)";
-                    int count = 9;
-                    count = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
 
                     conn.Close();
                 }
@@ -196,9 +189,9 @@ namespace WeightWatcherTracker.Diary
                     SqlCeConnection conn = new SqlCeConnection(connectionString);
                     conn.Open();
                     SqlCeCommand cmd = conn.CreateCommand();
-                    // The column order, nullability, types and lengths here must match the list2
-                    // checks in VerifyTablesExist. Adding a column means changing both places and
-                    // the expected count of 22.
+                    // The column order, nullability, types and lengths here must match the
+                    // diaryColumns checks in VerifyTablesExist. Adding a column means changing both
+                    // places and the expected count of 22.
                     cmd.CommandText = @"
                     CREATE TABLE Diary(
 	                    DiaryID int IDENTITY(1,1) NOT NULL,
@@ -226,8 +219,7 @@ namespace WeightWatcherTracker.Diary
                      )
                     ";
 
-                    int count = 9;
-                    count = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
 
                     conn.Close();
                 }
@@ -240,8 +232,8 @@ namespace WeightWatcherTracker.Diary
                     conn.Open();
                     SqlCeCommand cmd = conn.CreateCommand();
 
-                    // This must match the list3 checks in VerifyTablesExist, with 8 columns in
-                    // this order.
+                    // This must match the foodColumns checks in VerifyTablesExist, with 8 columns
+                    // in this order.
                     cmd.CommandText = @"
                     CREATE TABLE Food(
 	                    FoodID int IDENTITY(1,1) NOT NULL,
@@ -255,14 +247,11 @@ namespace WeightWatcherTracker.Diary
                      )
                     ";
 
-                    int count = 9;
-                    count = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
 
                     conn.Close();
                 }
                 catch
-                { }
-                finally
                 { }
 
 
@@ -273,8 +262,8 @@ namespace WeightWatcherTracker.Diary
                     SqlCeConnection conn = new SqlCeConnection(connectionString);
                     conn.Open();
                     SqlCeCommand cmd = conn.CreateCommand();
-                    // This must match the list1 checks in VerifyTablesExist, with 13 columns in
-                    // this order.
+                    // This must match the personColumns checks in VerifyTablesExist, with 13
+                    // columns in this order.
                     cmd.CommandText = @"
                     CREATE TABLE Person(
 	                    PersonID int IDENTITY(1,1) NOT NULL,
@@ -293,20 +282,15 @@ namespace WeightWatcherTracker.Diary
 	                    )
                     ";
 
-                    int count = 9;
-                    count = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
 
                     conn.Close();
 
                     // The layout check is reached only when Person was created in this call. A
                     // failed CREATE jumps straight to the catch.
-                    SecureString x = AppConfig.ToSecureString(connectionString);
-
-                    VerifyTablesExist(x);
+                    VerifyTablesExist(AppConfig.ToSecureString(connectionString));
                 }
                 catch
-                { }
-                finally
                 { }
             }
             else
@@ -344,30 +328,29 @@ namespace WeightWatcherTracker.Diary
                     ";
 
                 dr = cmd.ExecuteReader();
-                List<string> list1 = new List<string>(); List<string> list2 = new List<string>(); List<string> list3 = new List<string>();
+                List<string> personColumns = new List<string>(); List<string> diaryColumns = new List<string>(); List<string> foodColumns = new List<string>();
                 while (dr.Read())
                 {
                     // These ordinal positions in the SELECT * result build keys shaped like the
                     // expected strings: table.column.nullable.type.length. For example,
                     // "Food.FoodName.NO.nvarchar.200". Types without a length leave the last part
                     // empty, as in "Food.Points.NO.int.".
-                    string s1 = dr[2].ToString();
-                    string s2 = dr[3].ToString();
-                    string s3 = dr[10].ToString();
-                    string s4 = dr[11].ToString();
-                    string s5 = dr[13].ToString();
-                    string temp = s1 + "." + s2 + "." + s3 + "." + s4 + "." + s5;
-                    // list1 holds Person, list2 holds Diary and list3 holds Food.
-                    switch (s1)
+                    string tableName = dr[2].ToString();
+                    string columnName = dr[3].ToString();
+                    string isNullable = dr[10].ToString();
+                    string dataType = dr[11].ToString();
+                    string maxLength = dr[13].ToString();
+                    string column = tableName + "." + columnName + "." + isNullable + "." + dataType + "." + maxLength;
+                    switch (tableName)
                     {
                         case "Person":
-                            list1.Add(temp);
+                            personColumns.Add(column);
                             break;
                         case "Diary":
-                            list2.Add(temp);
+                            diaryColumns.Add(column);
                             break;
                         case "Food":
-                            list3.Add(temp);
+                            foodColumns.Add(column);
                             break;
                     }
                 }
@@ -375,64 +358,64 @@ namespace WeightWatcherTracker.Diary
                 // The comparison is positional, so rows must arrive in the order the columns were
                 // declared in CREATE TABLE. A wrong count fails the whole check without looking at
                 // any entry.
-                if (list1.Count == 13)
+                if (personColumns.Count == 13)
                 {
-                    if (list1[0] != "Person.PersonID.NO.int.") ok = false;
-                    if (list1[1] != "Person.PersonName.YES.nvarchar.100") ok = false;
-                    if (list1[2] != "Person.Gender.YES.nvarchar.100") ok = false;
-                    if (list1[3] != "Person.Weight.YES.nvarchar.10") ok = false;
-                    if (list1[4] != "Person.Height.YES.nvarchar.10") ok = false;
-                    if (list1[5] != "Person.Age.YES.nvarchar.10") ok = false;
-                    if (list1[6] != "Person.DailyPointsLimit.NO.int.") ok = false;
-                    if (list1[7] != "Person.DailyPointsRemaining.NO.int.") ok = false;
-                    if (list1[8] != "Person.WeeklyPointsLimit.NO.int.") ok = false;
-                    if (list1[9] != "Person.WeeklyPointsRemaining.NO.int.") ok = false;
-                    if (list1[10] != "Person.ViewDateType.YES.nvarchar.20") ok = false;
-                    if (list1[11] != "Person.ViewDateMin.YES.datetime.") ok = false;
-                    if (list1[12] != "Person.ViewDateMax.YES.datetime.") ok = false;
+                    if (personColumns[0] != "Person.PersonID.NO.int.") ok = false;
+                    if (personColumns[1] != "Person.PersonName.YES.nvarchar.100") ok = false;
+                    if (personColumns[2] != "Person.Gender.YES.nvarchar.100") ok = false;
+                    if (personColumns[3] != "Person.Weight.YES.nvarchar.10") ok = false;
+                    if (personColumns[4] != "Person.Height.YES.nvarchar.10") ok = false;
+                    if (personColumns[5] != "Person.Age.YES.nvarchar.10") ok = false;
+                    if (personColumns[6] != "Person.DailyPointsLimit.NO.int.") ok = false;
+                    if (personColumns[7] != "Person.DailyPointsRemaining.NO.int.") ok = false;
+                    if (personColumns[8] != "Person.WeeklyPointsLimit.NO.int.") ok = false;
+                    if (personColumns[9] != "Person.WeeklyPointsRemaining.NO.int.") ok = false;
+                    if (personColumns[10] != "Person.ViewDateType.YES.nvarchar.20") ok = false;
+                    if (personColumns[11] != "Person.ViewDateMin.YES.datetime.") ok = false;
+                    if (personColumns[12] != "Person.ViewDateMax.YES.datetime.") ok = false;
                 }
                 else
                     ok = false;
 
-                if (list3.Count == 8)
+                if (foodColumns.Count == 8)
                 {
-                    if (list3[0] != "Food.FoodID.NO.int.") ok = false;
-                    if (list3[1] != "Food.FoodName.NO.nvarchar.200") ok = false;
-                    if (list3[2] != "Food.Protein.YES.nvarchar.10") ok = false;
-                    if (list3[3] != "Food.Carbs.YES.nvarchar.10") ok = false;
-                    if (list3[4] != "Food.Fat.YES.nvarchar.10") ok = false;
-                    if (list3[5] != "Food.Fibre.YES.nvarchar.10") ok = false;
-                    if (list3[6] != "Food.Points.NO.int.") ok = false;
-                    if (list3[7] != "Food.Favourite.NO.bit.") ok = false;
+                    if (foodColumns[0] != "Food.FoodID.NO.int.") ok = false;
+                    if (foodColumns[1] != "Food.FoodName.NO.nvarchar.200") ok = false;
+                    if (foodColumns[2] != "Food.Protein.YES.nvarchar.10") ok = false;
+                    if (foodColumns[3] != "Food.Carbs.YES.nvarchar.10") ok = false;
+                    if (foodColumns[4] != "Food.Fat.YES.nvarchar.10") ok = false;
+                    if (foodColumns[5] != "Food.Fibre.YES.nvarchar.10") ok = false;
+                    if (foodColumns[6] != "Food.Points.NO.int.") ok = false;
+                    if (foodColumns[7] != "Food.Favourite.NO.bit.") ok = false;
                 }
                 else
                     ok = false;
 
-                if (list2.Count == 22)
+                if (diaryColumns.Count == 22)
                 {
-                    if (list2[0] != "Diary.DiaryID.NO.int.") ok = false;
-                    if (list2[1] != "Diary.WeekNo.NO.int.") ok = false;
-                    if (list2[2] != "Diary.Date.NO.datetime.") ok = false;
-                    if (list2[3] != "Diary.DayOfTheWeek.NO.nvarchar.10") ok = false;
-                    if (list2[4] != "Diary.EntryType.NO.nvarchar.10") ok = false;
-                    if (list2[5] != "Diary.PersonName.YES.nvarchar.100") ok = false;
-                    if (list2[6] != "Diary.Gender.YES.nvarchar.100") ok = false;
-                    if (list2[7] != "Diary.Weight.YES.nvarchar.10") ok = false;
-                    if (list2[8] != "Diary.Height.YES.nvarchar.10") ok = false;
-                    if (list2[9] != "Diary.Age.YES.nvarchar.10") ok = false;
-                    if (list2[10] != "Diary.DailyPointsLimit.NO.int.") ok = false;
-                    if (list2[11] != "Diary.DailyPointsRemaining.NO.int.") ok = false;
-                    if (list2[12] != "Diary.WeeklyPointsLimit.NO.int.") ok = false;
-                    if (list2[13] != "Diary.WeeklyPointsRemaining.NO.int.") ok = false;
-                    if (list2[14] != "Diary.FoodName.NO.nvarchar.200") ok = false;
-                    if (list2[15] != "Diary.Protein.YES.nvarchar.10") ok = false;
-                    if (list2[16] != "Diary.Carbs.YES.nvarchar.10") ok = false;
-                    if (list2[17] != "Diary.Fat.YES.nvarchar.10") ok = false;
-                    if (list2[18] != "Diary.Fibre.YES.nvarchar.10") ok = false;
-                    if (list2[19] != "Diary.Points.NO.int.") ok = false;
-                    if (list2[20] != "Diary.Favourite.NO.bit.") ok = false;
+                    if (diaryColumns[0] != "Diary.DiaryID.NO.int.") ok = false;
+                    if (diaryColumns[1] != "Diary.WeekNo.NO.int.") ok = false;
+                    if (diaryColumns[2] != "Diary.Date.NO.datetime.") ok = false;
+                    if (diaryColumns[3] != "Diary.DayOfTheWeek.NO.nvarchar.10") ok = false;
+                    if (diaryColumns[4] != "Diary.EntryType.NO.nvarchar.10") ok = false;
+                    if (diaryColumns[5] != "Diary.PersonName.YES.nvarchar.100") ok = false;
+                    if (diaryColumns[6] != "Diary.Gender.YES.nvarchar.100") ok = false;
+                    if (diaryColumns[7] != "Diary.Weight.YES.nvarchar.10") ok = false;
+                    if (diaryColumns[8] != "Diary.Height.YES.nvarchar.10") ok = false;
+                    if (diaryColumns[9] != "Diary.Age.YES.nvarchar.10") ok = false;
+                    if (diaryColumns[10] != "Diary.DailyPointsLimit.NO.int.") ok = false;
+                    if (diaryColumns[11] != "Diary.DailyPointsRemaining.NO.int.") ok = false;
+                    if (diaryColumns[12] != "Diary.WeeklyPointsLimit.NO.int.") ok = false;
+                    if (diaryColumns[13] != "Diary.WeeklyPointsRemaining.NO.int.") ok = false;
+                    if (diaryColumns[14] != "Diary.FoodName.NO.nvarchar.200") ok = false;
+                    if (diaryColumns[15] != "Diary.Protein.YES.nvarchar.10") ok = false;
+                    if (diaryColumns[16] != "Diary.Carbs.YES.nvarchar.10") ok = false;
+                    if (diaryColumns[17] != "Diary.Fat.YES.nvarchar.10") ok = false;
+                    if (diaryColumns[18] != "Diary.Fibre.YES.nvarchar.10") ok = false;
+                    if (diaryColumns[19] != "Diary.Points.NO.int.") ok = false;
+                    if (diaryColumns[20] != "Diary.Favourite.NO.bit.") ok = false;
                     // Show has a default of 1 but is still NOT NULL, so it is expected as "NO".
-                    if (list2[21] != "Diary.Show.NO.bit.") ok = false;
+                    if (diaryColumns[21] != "Diary.Show.NO.bit.") ok = false;
                 }
                 else
                     ok = false;
@@ -467,34 +450,34 @@ namespace WeightWatcherTracker.Diary
         /// </summary>
         public void InsertTest()
         {
-            DiaryEntry DiaryEntry1 = new DiaryEntry();
+            DiaryEntry sampleEntry = new DiaryEntry();
 
-            DiaryEntry1.Age = "18-27";
-            DiaryEntry1.Carbs = "";
-            DiaryEntry1.DailyPointsLimit = 32;
-            DiaryEntry1.DailyPointsRemaining = 28;
-            DiaryEntry1.Date = System.DateTime.Now;
-            DiaryEntry1.DayOfTheWeek = "Wednesday";
-            DiaryEntry1.EntryType = "Snack";
-            DiaryEntry1.Fat = "";
-            DiaryEntry1.Fibre = "";
-            DiaryEntry1.FoodName = "Snack 2";
-            DiaryEntry1.Gender = "Male";
-            DiaryEntry1.Height = "5'10\"+";
-            DiaryEntry1.PersonName = "Jordan Blake";
-            DiaryEntry1.Points = 2;
-            DiaryEntry1.Protein = "";
-            DiaryEntry1.WeeklyPointsLimit = 49;
-            DiaryEntry1.WeeklyPointsRemaining = 49;
-            DiaryEntry1.WeekNo = 1;
-            DiaryEntry1.Weight = "180";
-            DiaryEntry1.Show = false;
+            sampleEntry.Age = "18-27";
+            sampleEntry.Carbs = "";
+            sampleEntry.DailyPointsLimit = 32;
+            sampleEntry.DailyPointsRemaining = 28;
+            sampleEntry.Date = System.DateTime.Now;
+            sampleEntry.DayOfTheWeek = "Wednesday";
+            sampleEntry.EntryType = "Snack";
+            sampleEntry.Fat = "";
+            sampleEntry.Fibre = "";
+            sampleEntry.FoodName = "Snack 2";
+            sampleEntry.Gender = "Male";
+            sampleEntry.Height = "5'10\"+";
+            sampleEntry.PersonName = "Jordan Blake";
+            sampleEntry.Points = 2;
+            sampleEntry.Protein = "";
+            sampleEntry.WeeklyPointsLimit = 49;
+            sampleEntry.WeeklyPointsRemaining = 49;
+            sampleEntry.WeekNo = 1;
+            sampleEntry.Weight = "180";
+            sampleEntry.Show = false;
 
             string connStr = CreateConnectionString();
             // The connection string is handed over as a SecureString, which is the form
             // TESTInsertDiaryEntry accepts.
             System.Security.SecureString connAsSecure = AppConfig.ToSecureString(connStr);
-            DiaryEntry1.TESTInsertDiaryEntry(connAsSecure);
+            sampleEntry.TESTInsertDiaryEntry(connAsSecure);
         }
     }
 }

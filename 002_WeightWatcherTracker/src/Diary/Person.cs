@@ -538,8 +538,7 @@ namespace WeightWatcherTracker.Diary
                 {
                     // The length check turns a NULL column, which ToString makes empty, into the
                     // -1000 marker instead of a conversion exception.
-                    int dlp = (rdr["DailyPointsLimit"].ToString().Length > 0) ? Convert.ToInt32(rdr["DailyPointsLimit"].ToString()) : -1000;
-                    return dlp;
+                    return (rdr["DailyPointsLimit"].ToString().Length > 0) ? Convert.ToInt32(rdr["DailyPointsLimit"].ToString()) : -1000;
                 }
                 else
                     return -1000;
@@ -578,8 +577,7 @@ namespace WeightWatcherTracker.Diary
 
                 if (rdr.Read())
                 {
-                    int dlp = (rdr["WeeklyPointsLimit"].ToString().Length > 0) ? Convert.ToInt32(rdr["WeeklyPointsLimit"].ToString()) : -1000;
-                    return dlp;
+                    return (rdr["WeeklyPointsLimit"].ToString().Length > 0) ? Convert.ToInt32(rdr["WeeklyPointsLimit"].ToString()) : -1000;
                 }
                 else
                     return -1000;
