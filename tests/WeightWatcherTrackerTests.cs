@@ -15,7 +15,7 @@ namespace Tests
     public class WeightWatcherTrackerTests : TestFolder
     {
         private readonly SecureString connection;
-        private Form1 form;
+        private MainForm form;
 
         public WeightWatcherTrackerTests()
         {
@@ -39,7 +39,7 @@ namespace Tests
             if (form != null)
                 form.Dispose();
             new Database().CreateDB();
-            form = new Form1();
+            form = new MainForm();
             form.Show();
         }
 
@@ -106,11 +106,11 @@ namespace Tests
         public void Start_CreatesDatabaseWithHiddenSampleRowAndOpensMainWindow()
         {
             Form opened = null;
-            WhenOpen(f => f is Form1, f => { opened = f; f.Close(); });
+            WhenOpen(f => f is MainForm, f => { opened = f; f.Close(); });
 
-            typeof(Form1).Assembly.EntryPoint.Invoke(null, null);
+            typeof(MainForm).Assembly.EntryPoint.Invoke(null, null);
 
-            Assert.IsType<Form1>(opened);
+            Assert.IsType<MainForm>(opened);
             Assert.True(new Database().VerifyTablesExist(connection));
             Assert.Equal(1, Count("SELECT COUNT(*) FROM Diary"));
             Assert.Empty(new DiaryEntryList().getAllEntries(connection));

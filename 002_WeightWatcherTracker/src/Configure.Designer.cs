@@ -15,14 +15,14 @@ namespace WeightWatcherTracker
 
         private void InitializeComponent()
         {
-            this.colorDialog1 = new System.Windows.Forms.ColorDialog();
+            this.colorDialogBackColour = new System.Windows.Forms.ColorDialog();
             this.buttonBackColour = new System.Windows.Forms.Button();
             this.labelBackColour = new System.Windows.Forms.Label();
             this.buttonSave = new System.Windows.Forms.Button();
             this.buttonCancel = new System.Windows.Forms.Button();
             this.buttonTextColour = new System.Windows.Forms.Button();
             this.labelForeColour = new System.Windows.Forms.Label();
-            this.colorDialog2 = new System.Windows.Forms.ColorDialog();
+            this.colorDialogTextColour = new System.Windows.Forms.ColorDialog();
             this.SuspendLayout();
             // 
             // buttonBackColour
@@ -110,13 +110,13 @@ namespace WeightWatcherTracker
             this.PerformLayout();
         }
 
-        private System.Windows.Forms.ColorDialog colorDialog1;
+        private System.Windows.Forms.ColorDialog colorDialogBackColour;
         private System.Windows.Forms.Button buttonBackColour;
         private System.Windows.Forms.Label labelBackColour;
         private System.Windows.Forms.Button buttonSave;
         private System.Windows.Forms.Button buttonCancel;
         private System.Windows.Forms.Button buttonTextColour;
         private System.Windows.Forms.Label labelForeColour;
-        private System.Windows.Forms.ColorDialog colorDialog2;
+        private System.Windows.Forms.ColorDialog colorDialogTextColour;
     }
 }

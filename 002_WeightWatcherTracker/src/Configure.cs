@@ -18,12 +18,13 @@ namespace WeightWatcherTracker
 
 
         /// <summary>
-        /// Load shows the saved colours: the background goes to both the form and colorDialog1, so
-        /// the dialog opens on the current choice, and the text colour goes to both labels.
+        /// Load shows the saved colours: the background goes to both the form and
+        /// colorDialogBackColour, so the dialog opens on the current choice, and the text colour
+        /// goes to both labels.
         /// </summary>
         private void Configure_Load(object sender, EventArgs e)
         {
-            colorDialog1.Color = Color.FromArgb(Properties.Settings.Default.BackColourR,
+            colorDialogBackColour.Color = Color.FromArgb(Properties.Settings.Default.BackColourR,
                                                 Properties.Settings.Default.BackColourG,
                                                 Properties.Settings.Default.BackColourB);
 
@@ -42,14 +43,14 @@ namespace WeightWatcherTracker
 
         private void buttonBackColour_Click(object sender, EventArgs e)
         {
-            DialogResult result = colorDialog1.ShowDialog();
+            DialogResult result = colorDialogBackColour.ShowDialog();
             if (result == DialogResult.OK)
             {
                 // The colour is rebuilt from R, G and B only, so it is always fully opaque, which
                 // matches the three bytes that Save stores.
-                this.BackColor = Color.FromArgb(colorDialog1.Color.R,
-                                                colorDialog1.Color.G,
-                                                colorDialog1.Color.B);
+                this.BackColor = Color.FromArgb(colorDialogBackColour.Color.R,
+                                                colorDialogBackColour.Color.G,
+                                                colorDialogBackColour.Color.B);
             }
         }
 
@@ -83,17 +84,17 @@ namespace WeightWatcherTracker
 
         private void buttonTextColour_Click(object sender, EventArgs e)
         {
-            DialogResult result = colorDialog2.ShowDialog();
+            DialogResult result = colorDialogTextColour.ShowDialog();
             if (result == DialogResult.OK)
             {
                 // Both labels get the new colour so the preview shows the text colour on the
                 // chosen background.
-                labelForeColour.ForeColor = Color.FromArgb(colorDialog2.Color.R,
-                                                           colorDialog2.Color.G,
-                                                           colorDialog2.Color.B);
-                labelBackColour.ForeColor = Color.FromArgb(colorDialog2.Color.R,
-                                                           colorDialog2.Color.G,
-                                                           colorDialog2.Color.B);
+                labelForeColour.ForeColor = Color.FromArgb(colorDialogTextColour.Color.R,
+                                                           colorDialogTextColour.Color.G,
+                                                           colorDialogTextColour.Color.B);
+                labelBackColour.ForeColor = Color.FromArgb(colorDialogTextColour.Color.R,
+                                                           colorDialogTextColour.Color.G,
+                                                           colorDialogTextColour.Color.B);
             }
         }
     }

@@ -44,7 +44,7 @@ namespace WeightWatcherTracker
             Application.EnableVisualStyles();
             // Must be called before any window is created, or it throws InvalidOperationException.
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form1());
+            Application.Run(new MainForm());
         }
     }
 }

@@ -13,7 +13,7 @@ namespace WeightWatcherTracker
     /// The main window: the profile, the diary entry, the food list and the diary view. Every
     /// database call goes through the Diary classes with the connection string as a SecureString.
     /// </summary>
-    public partial class Form1 : Form
+    public partial class MainForm : Form
     {
         #region Fields
 
@@ -21,7 +21,7 @@ namespace WeightWatcherTracker
 
         #endregion
 
-        public Form1()
+        public MainForm()
         {
             InitializeComponent();
         }
@@ -31,7 +31,7 @@ namespace WeightWatcherTracker
         /// <summary>
         /// Loads the profile and its saved diary view, the foods, the diary and the colours.
         /// </summary>
-        private void Form1_Load(object sender, EventArgs e)
+        private void MainForm_Load(object sender, EventArgs e)
         {
             Person person = new Person().getPersonEntryByID(connectionString, 1);
             if (person != null)

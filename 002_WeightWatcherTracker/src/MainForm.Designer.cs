@@ -1,6 +1,6 @@
 namespace WeightWatcherTracker
 {
-    partial class Form1
+    partial class MainForm
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -627,7 +627,7 @@ namespace WeightWatcherTracker
             this.buttonDeleteEntry.UseVisualStyleBackColor = true;
             this.buttonDeleteEntry.Click += new System.EventHandler(this.buttonDeleteEntry_Click);
             // 
-            // Form1
+            // MainForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -641,9 +641,9 @@ namespace WeightWatcherTracker
             this.Controls.Add(this.groupBoxFoods);
             this.Controls.Add(this.groupBoxEntry);
             this.Controls.Add(this.groupBoxProfile);
-            this.Name = "Form1";
+            this.Name = "MainForm";
             this.Text = "Weight Watcher Tracker";
-            this.Load += new System.EventHandler(this.Form1_Load);
+            this.Load += new System.EventHandler(this.MainForm_Load);
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownDailyLimit)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownWeeklyLimit)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownPoints)).EndInit();
